@@ -338,7 +338,8 @@ namespace CrystalDecisions.Windows.Forms
 		{
 			get
 			{
-				Size area = scroller.ClientSize - new Size(20, 20);
+				// The scroll bars' room is kept free, so that a fitted page needs none.
+				Size area = scroller.Size - new Size(20 + SystemInformation.VerticalScrollBarWidth, 20 + SystemInformation.HorizontalScrollBarHeight);
 				float width = (float)area.Width / PageSize.Width;
 				if (nZoom == 1) return width;
 				if (nZoom == 2) return Math.Min(width, (float)area.Height / PageSize.Height);
