@@ -376,8 +376,12 @@ namespace CrystalDecisions.Windows.Forms
 		{
 			Rectangle bounds = e.MarginBounds;
 			float scale = Math.Min((float)bounds.Width / PageSize.Width, (float)bounds.Height / PageSize.Height);
-			e.Graphics.TranslateTransform(bounds.Left, bounds.Top);
-			e.Graphics.ScaleTransform(scale, scale);
+			// The page is laid out in points (0.72 to 1/100 inch): Mono prints text in points
+			// whatever the page unit. It also hands every page the same Graphics, transform included.
+			e.Graphics.PageUnit = GraphicsUnit.Point;
+			e.Graphics.ResetTransform();
+			e.Graphics.TranslateTransform(bounds.Left * 0.72f, bounds.Top * 0.72f);
+			e.Graphics.ScaleTransform(scale * 0.72f, scale * 0.72f);
 			DrawPage(e.Graphics, nPrintPage);
 			e.HasMorePages = ++nPrintPage <= report.PageCount;
 		}
@@ -385,14 +389,12 @@ namespace CrystalDecisions.Windows.Forms
 		// Draws one page in units of 1/100 inch: the heading line, the page's rows, the page number.
 		private void DrawPage(Graphics g, int pageNumber)
 		{
-			StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
-			format.Trimming = StringTrimming.EllipsisCharacter;
 			using (Font font = new Font("Arial", 10), bold = new Font("Arial", 10, FontStyle.Bold))
 			{
 				int x = MARGIN;
 				for (int f = 0; f < report.Fields.Length; x += report.Widths[f], f++)
 				{
-					g.DrawString(report.Headings[f], bold, Brushes.Black, new RectangleF(x, MARGIN, report.Widths[f] - 5, LINE), format);
+					g.DrawString(Fit(g, report.Headings[f], bold, report.Widths[f] - 5), bold, Brushes.Black, x, MARGIN);
 				}
 				g.DrawLine(Pens.Black, MARGIN, MARGIN + LINE - 10, x, MARGIN + LINE - 10);
 				int y = MARGIN + LINE;
@@ -401,11 +403,26 @@ namespace CrystalDecisions.Windows.Forms
 					x = MARGIN;
 					for (int f = 0; f < report.Fields.Length; x += report.Widths[f], f++)
 					{
-						g.DrawString(report.Cell(report.Rows[r], f), font, Brushes.Black, new RectangleF(x, y, report.Widths[f] - 5, LINE), format);
+						g.DrawString(Fit(g, report.Cell(report.Rows[r], f), font, report.Widths[f] - 5), font, Brushes.Black, x, y);
 					}
 				}
 				g.DrawString("Page " + pageNumber + " of " + report.PageCount, font, Brushes.Black, MARGIN, PageSize.Height - MARGIN - LINE / 2);
 			}
+		}
+
+		// Text cut to the column's width. (Mono's printing loses text drawn into a layout
+		// rectangle, so the cells are cut here and drawn at a point.)
+		private static string Fit(Graphics g, string text, Font font, float width)
+		{
+			if (g.MeasureString(text, font).Width <= width)
+			{
+				return text;
+			}
+			while (text.Length > 0 && g.MeasureString(text + "...", font).Width > width)
+			{
+				text = text.Substring(0, text.Length - 1);
+			}
+			return text + "...";
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,7 +18,10 @@ namespace ObveZo.Tests
 			{
 				if (f is FormHelpAbout) about = (FormHelpAbout)f;
 			}
-			Assert.NotNull(Ui.Find<Label>(about, l => l.Text == "Version " + Application.ProductVersion));
+			// Under the test runner, Mono's Application.ProductVersion is the caller's: here, ObveZo's.
+			string version = ((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(typeof(ObveZo).Assembly,
+				typeof(AssemblyInformationalVersionAttribute))).InformationalVersion;
+			Assert.NotNull(Ui.Find<Label>(about, l => l.Text == "Version " + version));
 			Assert.NotNull(Ui.Find<Label>(about, l => l.Text == "Installed in: " + Ui.Folder));
 
 			int navigations = 0;
