@@ -128,6 +128,17 @@ namespace CrystalDecisions.CrystalReports.Engine
 			get { return Math.Max(1, (Rows.Count + ROWS_PER_PAGE - 1) / ROWS_PER_PAGE); }
 		}
 
+		// The rows of a page run from PageStart up to, not including, PageEnd.
+		internal int PageStart(int page)
+		{
+			return (page - 1) * ROWS_PER_PAGE;
+		}
+
+		internal int PageEnd(int page)
+		{
+			return Math.Min(page * ROWS_PER_PAGE, Rows.Count);
+		}
+
 		// The text of one field of one row, as the report shows and exports it.
 		internal string Cell(DataRow row, int field)
 		{
@@ -237,7 +248,7 @@ namespace CrystalDecisions.Windows.Forms
 			}
 			for (int p = nPage; p <= report.PageCount; p++)
 			{
-				for (int r = (p - 1) * ReportDocument.ROWS_PER_PAGE; r < Math.Min(p * ReportDocument.ROWS_PER_PAGE, report.Rows.Count); r++)
+				for (int r = report.PageStart(p); r < report.PageEnd(p); r++)
 				{
 					for (int f = 0; f < report.Fields.Length; f++)
 					{
@@ -398,7 +409,7 @@ namespace CrystalDecisions.Windows.Forms
 				}
 				g.DrawLine(Pens.Black, MARGIN, MARGIN + LINE - 10, x, MARGIN + LINE - 10);
 				int y = MARGIN + LINE;
-				for (int r = (pageNumber - 1) * ReportDocument.ROWS_PER_PAGE; r < Math.Min(pageNumber * ReportDocument.ROWS_PER_PAGE, report.Rows.Count); r++, y += LINE)
+				for (int r = report.PageStart(pageNumber); r < report.PageEnd(pageNumber); r++, y += LINE)
 				{
 					x = MARGIN;
 					for (int f = 0; f < report.Fields.Length; x += report.Widths[f], f++)
