@@ -188,6 +188,7 @@ namespace ObveZo
 			catch(DllNotFoundException e1)
 			{
 				ShowException("A required component is missing: " + APPLICATION_FOLDER+REG_DLL, e1, true);
+				return;
 			}
 
 			//Firstly, these menus are disabled because there is no report to work with
@@ -1017,8 +1018,8 @@ AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID WHERE (MSP_ASSIGNMENTS.PROJ_
 		{
 			// If the local page itself failed, only the status code is shown, because retrying it
 			// would raise the same error again in a loop. Any other failure falls back to the
-			// local page.
-			if (LOCAL_SPV_WEBPAGE==e.uRL.ToString())
+			// local page. The browser reports the URL in URL form, so both are compared as URLs.
+			if (new Uri(LOCAL_SPV_WEBPAGE)==new Uri(e.uRL.ToString()))
 			{
 				MessageBox.Show(e.statusCode.ToString());
 				return;
@@ -1152,12 +1153,14 @@ WHERE MSP_TASKS.PROJ_ID=1 AND MSP_TASKS.TASK_UID>0 ORDER BY MSP_TASKS.TASK_ID";
 
 			// The aliases TASK_ID and RESOURCENAME are the names read by the concatenation loop in
 			// MergeTaskResourceData, and DataTable column lookup ignores case. The ORDER BY sets
-			// the order in which names are joined.
-			SelectCommandResourceQuery.CommandText = @"SELECT DISTINCT MSP_ASSIGNMENTS.RES_UID AS RESOURCEID, MSP_ASSIGNMENTS.TASK_UID AS Task_ID, 
-MSP_ASSIGNMENTS.PROJ_ID AS PID, MSP_RESOURCES.RES_NAME AS RESOURCENAME FROM MSP_ASSIGNMENTS 
+			// the order in which names are joined. Assignments name their task by TASK_UID, so the
+			// join to MSP_TASKS gives the TASK_ID that the task rows are keyed on.
+			SelectCommandResourceQuery.CommandText = @"SELECT DISTINCT MSP_ASSIGNMENTS.RES_UID AS RESOURCEID, MSP_TASKS.TASK_ID AS Task_ID, 
+MSP_ASSIGNMENTS.PROJ_ID AS PID, MSP_RESOURCES.RES_NAME AS RESOURCENAME FROM (MSP_ASSIGNMENTS 
 INNER JOIN MSP_RESOURCES ON MSP_ASSIGNMENTS.RES_UID = MSP_RESOURCES.RES_UID 
-AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID WHERE MSP_ASSIGNMENTS.PROJ_ID=1 
-ORDER BY MSP_ASSIGNMENTS.TASK_UID, MSP_ASSIGNMENTS.RES_UID";
+AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID) INNER JOIN MSP_TASKS ON MSP_ASSIGNMENTS.TASK_UID = MSP_TASKS.TASK_UID 
+AND MSP_ASSIGNMENTS.PROJ_ID = MSP_TASKS.PROJ_ID WHERE MSP_ASSIGNMENTS.PROJ_ID=1 
+ORDER BY MSP_TASKS.TASK_ID, MSP_ASSIGNMENTS.RES_UID";
 		}
 		////////////////////////////////////////////////////////////////////////
 		private void menuHelpAbout_Click(object sender, System.EventArgs e)

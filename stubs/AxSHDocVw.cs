@@ -1,8 +1,9 @@
 // Stand-in for the ActiveX web browser control (AxSHDocVw.AxWebBrowser), which Mono cannot host.
 // It really loads what it is pointed at: a local path or file: URL is read, an http(s) URL is
 // fetched with a short timeout, and the page's text is shown with its tags stripped. Success
-// raises NavigateComplete2; failure raises NavigateError with the URL as it was given and a status
-// code (the HTTP status, 404 for a missing file, -1 for a network failure).
+// raises NavigateComplete2; failure raises NavigateError with the URL in URL form (file:///... for a
+// local path), as a browser reports it, and a status code (the HTTP status, 404 for a missing
+// file, -1 for a network failure).
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -97,7 +98,7 @@ namespace AxSHDocVw
 				}
 				if (NavigateError != null)
 				{
-					NavigateError(this, new DWebBrowserEvents2_NavigateErrorEvent(URL, status));
+					NavigateError(this, new DWebBrowserEvents2_NavigateErrorEvent(new Uri(URL).AbsoluteUri, status));
 				}
 				return;
 			}
