@@ -536,7 +536,7 @@ namespace ObveZo
 			// 
 			this.menuHelpEverything.Index = 0;
 			this.menuHelpEverything.Text = "&Everything You Need To Know";
-			this.menuHelpEverything.Click += new System.EventHandler(this.menuItem1_Click);
+			this.menuHelpEverything.Click += new System.EventHandler(this.menuHelpEverything_Click);
 			// 
 			// menuSep1
 			// 
@@ -1116,7 +1116,7 @@ AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID WHERE (MSP_ASSIGNMENTS.PROJ_
 			Close();
 		}
 		////////////////////////////////////////////////////////////////////////
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void menuHelpEverything_Click(object sender, System.EventArgs e)
 		{
 			// Opens the everything.htm topic from the compiled help file under the help folder.
 			Help.ShowHelp(this, HELP_FILE, "everything.htm");
