@@ -1084,7 +1084,7 @@ AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID WHERE (MSP_ASSIGNMENTS.PROJ_
 			APPLICATION_FOLDER = APPLICATION_FOLDER.Replace(@"obvezo.exe", "");
 
 			LOCAL_SPV_WEBPAGE = APPLICATION_FOLDER + @"help/everything.htm";
-			HTTP_SPV_WEBPAGE = HTTP_SPV_WEBPAGE =  "http://www.viewer-home.example/index.php?v="+Application.ProductVersion; 
+			HTTP_SPV_WEBPAGE = "http://www.viewer-home.example/index.php?v="+Application.ProductVersion; 
 			MAIN_DATASET_FILE = APPLICATION_FOLDER + @"Main.xsd";
 			MAIN_RPT = APPLICATION_FOLDER + @"Main.rpt";
 			HELP_FILE =  APPLICATION_FOLDER + "help\\\\spv.chm";
