@@ -12,9 +12,9 @@ namespace ObveZo
 	/// </summary>
 	public class FormCrystalMultiUse : System.Windows.Forms.Form
 	{
-		private const int MODE_SEARCH = 1;
-		private const int MODE_GOTO_PAGE = 2;
-		private const int MODE_ZOOM = 3;
+		public const int MODE_SEARCH = 1;
+		public const int MODE_GOTO_PAGE = 2;
+		public const int MODE_ZOOM = 3;
 		private const int ZOOM_MIN = 25;
 		private const int ZOOM_MAX = 400;
 

@@ -1258,7 +1258,7 @@ ORDER BY MSP_TASKS.TASK_ID, MSP_ASSIGNMENTS.RES_UID";
 		////////////////////////////////////////////////////////////////////////
 		private void menuViewZoomCustomize_Click(object sender, System.EventArgs e)
 		{
-			FormCrystalMultiUse f = new FormCrystalMultiUse(3, this);
+			FormCrystalMultiUse f = new FormCrystalMultiUse(FormCrystalMultiUse.MODE_ZOOM, this);
 			f.ShowDialog(this);
 			// Only a confirmed dialog changes the zoom. ShowDialog does not dispose the form when
 			// it closes, so it is disposed here.
@@ -1271,7 +1271,7 @@ ORDER BY MSP_TASKS.TASK_ID, MSP_ASSIGNMENTS.RES_UID";
 		////////////////////////////////////////////////////////////////////////
 		private void menuEditGotoPage_Click(object sender, System.EventArgs e)
 		{
-			FormCrystalMultiUse f = new FormCrystalMultiUse(2, this);
+			FormCrystalMultiUse f = new FormCrystalMultiUse(FormCrystalMultiUse.MODE_GOTO_PAGE, this);
 			f.ShowDialog(this);
 			if (f.DialogResult != DialogResult.Cancel)
 			{
@@ -1282,7 +1282,7 @@ ORDER BY MSP_TASKS.TASK_ID, MSP_ASSIGNMENTS.RES_UID";
 		////////////////////////////////////////////////////////////////////////
 		private void menuEditSearchText_Click(object sender, System.EventArgs e)
 		{
-			FormCrystalMultiUse f = new FormCrystalMultiUse(1, this);
+			FormCrystalMultiUse f = new FormCrystalMultiUse(FormCrystalMultiUse.MODE_SEARCH, this);
 			f.ShowDialog(this);
 			// The same dialog is shown again after each search, so searching repeats until the
 			// dialog closes with anything but OK.
