@@ -794,7 +794,7 @@ AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID WHERE (MSP_ASSIGNMENTS.PROJ_
 			
 			//set the main window title bar
 			string strTempTitle = strDBFileName.Remove(0, strDBFileName.LastIndexOf('\\')+1);
-			this.Text = "ObveZo - "+strTempTitle;
+			this.Text = APPLICATION_TEXT+" - "+strTempTitle;
 
 			//show the viewer.  The fact that we have been successful up to this point
 			//means that we have definitely bound a valid report document to the 
