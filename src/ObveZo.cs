@@ -1087,7 +1087,7 @@ AND MSP_ASSIGNMENTS.PROJ_ID = MSP_RESOURCES.PROJ_ID WHERE (MSP_ASSIGNMENTS.PROJ_
 			HTTP_SPV_WEBPAGE = "http://www.viewer-home.example/index.php?v="+Application.ProductVersion; 
 			MAIN_DATASET_FILE = APPLICATION_FOLDER + @"Main.xsd";
 			MAIN_RPT = APPLICATION_FOLDER + @"Main.rpt";
-			HELP_FILE =  APPLICATION_FOLDER + "help\\\\spv.chm";
+			HELP_FILE =  APPLICATION_FOLDER + @"help\spv.chm";
 		}
 		////////////////////////////////////////////////////////////////////////
 		public void Navigate()
