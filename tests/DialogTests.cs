@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ObveZo.Tests
 {
-	// Jobs 4 Go To Page, 5 Search and 6 Zoom Customize, through FormCrystalMultiUse.
+	// Go To Page, Search and Zoom > Customize, through FormCrystalMultiUse.
 	public class DialogTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ObveZo.Tests
 {
-	// Job 12 About (job 11 hands the help file to a host program, the help viewer).
+	// About (Help > Everything hands the help file to a host program, the help viewer).
 	public class HelpTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ObveZo.Tests
 {
-	// Jobs 1 Start, 10 Exit, 13 Web panel.
+	// Start, Exit and the web panel.
 	public class StartTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ObveZo.Tests
 {
-	// Jobs 3 paging, 6 zoom, 7 refresh and 9 export, through the menu handlers.
+	// Paging, zoom, refresh and export, through the menu handlers.
 	public class ViewerTests
 	{
 		private static void AssertPaging(ObveZo form, bool first, bool previous, bool next, bool last)
